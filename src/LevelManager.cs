@@ -70,9 +70,9 @@ public class LevelManager : MonoBehaviour
         float timerTmp = duration;
         while (timerTmp > 0)
         {
-            // Dividing by timeScale keeps the countdown in real seconds when time is scaled; a
-            // timeScale of zero would divide by zero.
-            timerTmp -= Time.deltaTime / Time.timeScale;
+            // Unscaled time keeps the countdown in real seconds whatever the time scale, pausing
+            // included.
+            timerTmp -= Time.unscaledDeltaTime;
             // countDown must hold at least four entries: index 3 shows at 3 seconds, down to index
             // 0 at the end.
             if (timerTmp <= 3 && timerTmp >= 2)
@@ -115,7 +115,7 @@ public class LevelManager : MonoBehaviour
         // it.
         while (levelTimer > 0)
         {
-            levelTimer -= Time.deltaTime/Time.timeScale;
+            levelTimer -= Time.unscaledDeltaTime;
             setTimerText(levelTimer, timerText);
             yield return null;
         }
@@ -128,7 +128,7 @@ public class LevelManager : MonoBehaviour
     {
         // One frame is added back so the display matches the value before this frame's
         // subtraction.
-        timer += Time.deltaTime/Time.timeScale;
+        timer += Time.unscaledDeltaTime;
         float minutes = (float)System.Math.Floor(timer / 60);
         float seconds = (float)System.Math.Floor(timer) % 60;
         // Hundredths of a second: 65.437 gives minutes 1, seconds 5, hundredths 43, shown as
@@ -153,7 +153,7 @@ public class LevelManager : MonoBehaviour
         float timerTmp = 0;
         while (timerTmp   > 0)
         {
-            timerTmp -= Time.deltaTime/Time.timeScale;
+            timerTmp -= Time.unscaledDeltaTime;
             yield return null;
         }
         Debug.Log("Level over!");
@@ -173,7 +173,7 @@ public class LevelManager : MonoBehaviour
         float timerTmp = 0;
         while (timerTmp > 0)
         {
-            timerTmp -= Time.deltaTime/Time.timeScale;
+            timerTmp -= Time.unscaledDeltaTime;
             yield return null;
         }
         completeUI.SetActive(true);

@@ -170,4 +170,24 @@ public class LevelTests : SceneTest
         Assert.Equal(0.5f, found.bar.localScale.x, 1);
         Assert.Same(level, found.level);
     }
+
+    [Fact]
+    public void PausingAfterTheCountdownKeepsTheLevelRunning()
+    {
+        LevelManager level = Level(20f);
+        Zone<EndZone>(50f, 50f).gameObject.SetActive(true);
+        GameObject menu = Make("Menu");
+        UI_PauseMenu pause = Make("Pause").AddComponent<UI_PauseMenu>();
+        Host.SetField(pause, "menu", menu);
+        pause.gameObject.SetActive(true);
+        Run(4f);
+
+        Input.Press("Player_Pause");
+        Host.Step(Frame);
+        Assert.Equal(0f, Time.timeScale);
+        Run(1f);
+        Assert.Equal(18f, level.levelTimer, 1);
+        Assert.StartsWith("0:18.", level.timerText.text);
+        Assert.False(level.startOverUI.activeSelf);
+    }
 }
