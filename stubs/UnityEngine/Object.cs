@@ -129,7 +129,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeSelf)
             {
-                Debug.Log("Coroutine couldn't be started because the game object '" + gameObject.name + "' is inactive!");
+                Debug.Log("No coroutine started: " + gameObject.name + " is inactive");
                 return null;
             }
             Coroutine coroutine = new Coroutine { owner = this, routine = routine };
