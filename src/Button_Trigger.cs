@@ -48,8 +48,16 @@ public class Button_Trigger : MonoBehaviour
             try
             {
                 // Objects with Appear_Object dissolve out and deactivate themselves; without it
-                // the exception falls back to an immediate SetActive.
-                makeAppear.GetComponent<Appear_Object>().startDisable();
+                // the exception falls back to an immediate SetActive. With disapperInstead the
+                // object was hidden on enter, so it is shown again.
+                if (disapperInstead)
+                {
+                    makeAppear.SetActive(true);
+                }
+                else
+                {
+                    makeAppear.GetComponent<Appear_Object>().startDisable();
+                }
             }
             catch
             {
@@ -59,7 +67,14 @@ public class Button_Trigger : MonoBehaviour
             {
                 try
                 {
-                    g.GetComponent<Appear_Object>().startDisable();
+                    if (disapperInstead)
+                    {
+                        g.SetActive(true);
+                    }
+                    else
+                    {
+                        g.GetComponent<Appear_Object>().startDisable();
+                    }
                 }
                 catch
                 {

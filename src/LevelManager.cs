@@ -32,9 +32,9 @@ public class LevelManager : MonoBehaviour
     }
     void Update()
     {
-        // With no zones the level counts as complete at once, and that check reaches StopCoroutine
-        // before levelTimeCoroutine has been assigned.
-        if (!finished)
+        // Completion is checked once the level timer has started; with no zones the level then
+        // counts as complete at once.
+        if (!finished && levelStarted)
         {
             complete = true;
             foreach (EndZone zone in zones)
@@ -99,6 +99,7 @@ public class LevelManager : MonoBehaviour
         }
         levelTimeCoroutine = levelCountdown();
         StartCoroutine(levelTimeCoroutine);
+        levelStarted = true;
     }
 
     IEnumerator levelCountdown()

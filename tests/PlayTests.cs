@@ -54,19 +54,28 @@ public class PlayTests : SceneTest
     {
         Player();
         GameObject wall = Make("Wall");
+        Appear_Object appear = wall.AddComponent<Appear_Object>();
+        appear.renderer = wall.AddComponent<MeshRenderer>();
         GameObject gate = Make("Gate");
-        Button_Trigger plate = Plate(-5f, wall, gate);
+        GameObject door = Make("Door");
+        door.AddComponent<Appear_Object>().renderer = door.AddComponent<MeshRenderer>();
+        Button_Trigger plate = Plate(-5f, wall, gate, door);
         plate.disapperInstead = true;
         wall.SetActive(true);
         gate.SetActive(true);
+        door.SetActive(true);
         plate.gameObject.SetActive(true);
 
         Hold("Player1_Horizontal", -1f);
         Assert.False(wall.activeSelf);
         Assert.False(gate.activeSelf);
+        Assert.False(door.activeSelf);
         Hold("Player1_Horizontal", 1f);
         Assert.True(wall.activeSelf);
         Assert.True(gate.activeSelf);
+        Assert.True(door.activeSelf);
+        Run(0.6f);
+        Assert.Equal(-0.1f, appear.renderer.material.GetFloat(Dissolve));
     }
 
     [Fact]
