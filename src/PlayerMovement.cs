@@ -51,11 +51,11 @@ public class PlayerMovement : MonoBehaviour
     void Update()
     {
         //controls for vertical movement
-        float horizontalMovement = Input.GetAxisRaw("Player" + playerNumber + "_Vertical");
+        float verticalMovement = Input.GetAxisRaw("Player" + playerNumber + "_Vertical");
 
         // Partial analog values between 0 and 1 also step, and only flip the most recent
         // direction.
-        if (horizontalMovement > 0 && horizontalMovement != 1)
+        if (verticalMovement > 0 && verticalMovement != 1)
         {
             verticalPressed = true;
             if (up == true && down == false)
@@ -68,19 +68,19 @@ public class PlayerMovement : MonoBehaviour
             }
 
         }
-        else if (horizontalMovement < 0 && horizontalMovement != -1)
+        else if (verticalMovement < 0 && verticalMovement != -1)
         {
             verticalPressed = false;
             up = false;
             down = false;
         }
-        else if (horizontalMovement == 0)
+        else if (verticalMovement == 0)
         {
             verticalPressed = false;
             up = false;
             down = false;
         }
-        else if (horizontalMovement == -1)
+        else if (verticalMovement == -1)
         {
             if (up == true)
             {
@@ -96,7 +96,7 @@ public class PlayerMovement : MonoBehaviour
                 }
             }
         }
-        else if (horizontalMovement == 1)
+        else if (verticalMovement == 1)
         {
             if (down == true)
             {
@@ -114,9 +114,9 @@ public class PlayerMovement : MonoBehaviour
         }
 
         //controls for horizontal movement
-        float verticalMovement = Input.GetAxisRaw("Player" + playerNumber + "_Horizontal");
+        float horizontalMovement = Input.GetAxisRaw("Player" + playerNumber + "_Horizontal");
 
-        if (verticalMovement > 0 && verticalMovement != 1)
+        if (horizontalMovement > 0 && horizontalMovement != 1)
         {
             horizontalPressed = false;
             if (left == true && right == false)
@@ -129,19 +129,19 @@ public class PlayerMovement : MonoBehaviour
             }
 
         }
-        else if (verticalMovement < 0 && verticalMovement != -1)
+        else if (horizontalMovement < 0 && horizontalMovement != -1)
         {
             horizontalPressed = false;
             left = false;
             right = false;
         }
-        else if (verticalMovement == 0)
+        else if (horizontalMovement == 0)
         {
             horizontalPressed = false;
             left = false;
             right = false;
         }
-        else if (verticalMovement == -1)
+        else if (horizontalMovement == -1)
         {
             if (left == true)
             {
@@ -157,7 +157,7 @@ public class PlayerMovement : MonoBehaviour
                 }
             }
         }
-        else if (verticalMovement == 1)
+        else if (horizontalMovement == 1)
         {
             if (right == true)
             {
