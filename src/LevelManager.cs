@@ -19,7 +19,7 @@ public class LevelManager : MonoBehaviour
     public EndZone[] zones;
     public float levelTimer = 20f;
     bool complete = false;
-    System.Collections.IEnumerator levelTimeCoroutine;
+    IEnumerator levelTimeCoroutine;
     bool finished;
     bool levelStarted;
 

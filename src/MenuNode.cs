@@ -18,10 +18,6 @@ public class MenuNode : MonoBehaviour
     [SerializeField]
     private Selectable self;
 
-    public MenuNode()
-    {
-    }
-
     private void Awake()
     {
         self = this.gameObject.GetComponent<Selectable>();
